@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UnLock : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    private void DesMyself()
+    {
+        Destroy(gameObject);
+    }
+}
