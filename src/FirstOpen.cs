@@ -35,11 +35,12 @@ public class FirstOpen : MonoBehaviour
         string FilePathPickItem = Application.persistentDataPath + @"/pickgrid.txt";
         string FilePathMoney = Application.persistentDataPath + @"/Money.txt";
         string FilePathOtherDate = Application.persistentDataPath + @"/Other.txt";
-        if (File.Exists(FilePath) == false && File.Exists(FilePathItem) == false && File.Exists(FilePathOther) == false && File.Exists(FilePathPickItem) == false
-            && File.Exists(FilePathMoney) == false && File.Exists(FilePathOtherDate) == false)
+        //刪除資料只刪掉Other.txt，所以沒有Other.txt就從頭開始
+        if (File.Exists(FilePathOtherDate) == false)
         {
             Singleton.IsFirstOpen = true;
             BagJsonBasicJson();
+            Browe();//進度回到第一天
         }
         else
         {
@@ -126,6 +127,28 @@ public class FirstOpen : MonoBehaviour
     {
         WWW otherwww = GET("file://" + Application.persistentDataPath + "/Other.txt");
         OtherJson = JsonMapper.ToObject(otherwww.text);
+
+        //把存檔的進度放回Singleton
+        Singleton.Day = (int)OtherJson["GameDay"];
+        Singleton.LeterRead = (bool)OtherJson["IsLeterRead"];
+        Singleton.NowMapNumber = (int)OtherJson["NowMap"];
+        for (int i = 0; i < 5; i++)
+        {
+            Singleton.RegisterStroy[i] = (int)OtherJson["RegisterRecord"][i]["StoryProgress"];
+            Singleton.RegisterSentence[i] = (int)OtherJson["RegisterRecord"][i]["DiaNumber"];
+        }
+        for (int i = 0; i < 16; i++)
+        {
+            Singleton.NPCBool[i] = (bool)OtherJson["OpenNPCNumber"][i]["NPCBool"];
+        }
+        for (int i = 0; i < 4; i++)
+        {
+            Singleton.MapBool[i] = (bool)OtherJson["OpenMapNumber"][i]["MapBool"];
+        }
+        for (int i = 0; i < 25; i++)
+        {
+            Singleton.PhotoState[i] = (bool)OtherJson["PhotoState"][i]["PhotoBool"];
+        }
     }
 
     /// <summary>
