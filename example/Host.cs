@@ -27,7 +27,7 @@ public static class Host
         var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
             return;
-        GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+        GameObject target = words.Length > 1 ? Find(words[1], words[0] == "click") : null;
         if (words[0] != "show" && words[0] != "wait" && words[0] != "key" && target == null)
         {
             Engine.Log.WriteLine(words.Length > 1 ? "no active object named " + words[1] : Help);
@@ -93,6 +93,24 @@ public static class Host
         }
     }
 
+    /// <summary>The first active object of that name, or path ending "Parent/Name"; for a click, the first that is a button.</summary>
+    static GameObject Find(string path, bool button)
+    {
+        var names = path.Split('/');
+        var found = Engine.Roots.SelectMany(Active).Where(go =>
+        {
+            var t = go.transform;
+            for (int i = names.Length - 1; i >= 0; i--, t = t.parent)
+                if (t == null || t.name != names[i])
+                    return false;
+            return true;
+        }).ToList();
+        return found.FirstOrDefault(go => !button || go.GetComponent<Button>() != null) ?? found.FirstOrDefault();
+    }
+
+    static System.Collections.Generic.IEnumerable<GameObject> Active(GameObject go) => !go.activeSelf ? Enumerable.Empty<GameObject>()
+        : new[] { go }.Concat(Enumerable.Range(0, go.transform.childCount).SelectMany(i => Active(go.transform.GetChild(i).gameObject)));
+
     /// <summary>An active object and its active children, with what a player sees on them.</summary>
     static void Show(GameObject go, int depth)
     {
@@ -104,10 +122,12 @@ public static class Host
             line += " <" + image.sprite.name + ">";
         var text = go.GetComponent<Text>();
         if (text != null && text.enabled)
-            line += " \"" + text.text.Replace("\n", "\\n") + "\"";
+            line += " \"" + text.text?.Replace("\n", "\\n") + "\"";
         var input = go.GetComponent<InputField>();
         if (input != null)
             line += " [input \"" + input.text + "\"]";
+        if (go.GetComponent<Collider2D>() != null)
+            line += " at " + (Vector2)go.transform.position;
         var button = go.GetComponent<Button>();
         if (button != null)
             line += button.interactable ? " [button]" : " [button, off]";

@@ -10,6 +10,9 @@ public static partial class Scenes
         Engine.RegisterScene("GameStart", GameStart);
         Engine.RegisterScene("Loading", Loading);
         Engine.RegisterScene("Story", Story);
+        Engine.RegisterScene("GameMain", GameMain);
+        Engine.RegisterPrefab("Prefab/BagGift/", BagGift);
+        Engine.RegisterPrefab("Prefab/PackGift/", PackGift);
     }
 
     // ---------- helpers ----------
@@ -31,14 +34,26 @@ public static partial class Scenes
         return label;
     }
 
-    /// <summary>A button whose onClick calls target.method(arg), as the scene wires it.</summary>
+    /// <summary>A button whose onClick calls target.method(arg), as the scene wires it (no call when target is null).</summary>
     static Button Btn(string name, Transform parent, Object target, string method, object arg = null)
     {
         var go = Obj(name, parent);
         go.AddComponent<Image>();
         var button = go.AddComponent<Button>();
-        button.onClick.AddPersistentListener(target, method, arg);
+        if (target != null)
+            button.onClick.AddPersistentListener(target, method, arg);
         return button;
+    }
+
+    static Sprite Pic(string name) => new Sprite { name = name };
+
+    /// <summary>A trigger box of that size at a local position.</summary>
+    static BoxCollider2D Box(GameObject go, float x, float y, float width, float height)
+    {
+        go.transform.localPosition = new Vector3(x, y);
+        var box = go.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(width, height);
+        return box;
     }
 
     // ---------- the start scenes ----------

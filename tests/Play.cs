@@ -35,6 +35,14 @@ public sealed class Play : IDisposable
         Host.Start(Save);
     }
 
+    /// <summary>Opens a scene directly, as the scene before it would.</summary>
+    public void Load(string scene)
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+        Engine.Step();
+        Engine.Step();
+    }
+
     /// <summary>Carries out the commands; returns what was printed meanwhile.</summary>
     public string Do(params string[] commands)
     {

@@ -59,7 +59,7 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public Sprite sprite;
+        public Sprite sprite { get; set; }
     }
 
     public class Text : Graphic
