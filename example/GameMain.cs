@@ -127,6 +127,7 @@ public static partial class Scenes
             refresh.onClick.AddPersistentListener(items[j], nameof(ShopItemDes.TakeShopItemID));
         }
         Btn("CloseShop", shopUI.transform, shopUI, "SetActive", false);
+        Btn("Teaching", shopUI.transform, chooseScenes, nameof(ChooseScenes.GoToSpecifyNoviceTeaching));
         shop.ShopItemName0 = new List<int> { 0, 1, 2, 3 };
         shop.ShopItemName1 = new List<int> { 2, 3, 4, 5 };
         shop.ShopItemName2 = new List<int> { 4, 5, 6, 7 };

@@ -126,6 +126,9 @@ public static class Host
         var input = go.GetComponent<InputField>();
         if (input != null)
             line += " [input \"" + input.text + "\"]";
+        var animator = go.GetComponent<Animator>();
+        if (animator != null && animator.CurrentState != null)
+            line += " (" + animator.CurrentState + ")";
         if (go.GetComponent<Collider2D>() != null)
             line += " at " + (Vector2)go.transform.position;
         var button = go.GetComponent<Button>();

@@ -11,6 +11,7 @@ public static partial class Scenes
         Engine.RegisterScene("Loading", Loading);
         Engine.RegisterScene("Story", Story);
         Engine.RegisterScene("GameMain", GameMain);
+        Engine.RegisterScene("NoviceTeaching", NoviceTeaching);
         Engine.RegisterPrefab("Prefab/BagGift/", BagGift);
         Engine.RegisterPrefab("Prefab/PackGift/", PackGift);
     }
