@@ -168,6 +168,7 @@ public static partial class Scenes
         Label("Message", frame.transform);
         Btn("CloseAlreadyPickUI", packGrid.AlreadyPickUI.transform, packGrid.AlreadyPickUI, "SetActive", false);
         packGrid.AlreadyPickUI.SetActive(false);
+        MapBoard(canvas, ui);
     }
 
     /// <summary>Numbered bag cells, each a button that is off until it holds something.</summary>

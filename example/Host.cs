@@ -22,7 +22,19 @@ public static class Host
         Engine.Step();
     }
 
+    /// <summary>Carries out one command; a scene it opens then runs its first frame, as before a player can act in it.</summary>
     public static void Execute(string line)
+    {
+        string scene = Engine.SceneName;
+        Command(line);
+        for (int i = 0; i < 3 && Engine.SceneName != scene && !Engine.QuitRequested; i++)
+        {
+            scene = Engine.SceneName;
+            Engine.Step();
+        }
+    }
+
+    static void Command(string line)
     {
         var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
@@ -120,6 +132,8 @@ public static class Host
         var image = go.GetComponent<Image>();
         if (image != null && image.enabled && image.sprite != null)
             line += " <" + image.sprite.name + ">";
+        if (image != null && image.enabled && (image.color.r < 1 || image.color.g < 1 || image.color.b < 1))
+            line += " rgb(" + (int)(image.color.r * 255) + "," + (int)(image.color.g * 255) + "," + (int)(image.color.b * 255) + ")";
         var text = go.GetComponent<Text>();
         if (text != null && text.enabled)
             line += " \"" + text.text?.Replace("\n", "\\n") + "\"";

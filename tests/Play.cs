@@ -35,6 +35,19 @@ public sealed class Play : IDisposable
         Host.Start(Save);
     }
 
+    /// <summary>A game saved at GameMain, its save files then changed (file, text, new text), continued at GameMain.</summary>
+    public static Play Continued(params string[] edits)
+    {
+        var play = new Play();
+        play.Load("GameMain");
+        play.Do("click Save", "wait 1");
+        for (int i = 0; i < edits.Length; i += 3)
+            play.Edit(edits[i], edits[i + 1], edits[i + 2]);
+        play.Restart();
+        play.Do("click Logo", "click StartGame", "wait 1");
+        return play;
+    }
+
     /// <summary>Opens a scene directly, as the scene before it would.</summary>
     public void Load(string scene)
     {
