@@ -169,6 +169,7 @@ public static partial class Scenes
         Btn("CloseAlreadyPickUI", packGrid.AlreadyPickUI.transform, packGrid.AlreadyPickUI, "SetActive", false);
         packGrid.AlreadyPickUI.SetActive(false);
         MapBoard(canvas, ui);
+        RegisterChat(canvas, ui);
     }
 
     /// <summary>Numbered bag cells, each a button that is off until it holds something.</summary>

@@ -14,6 +14,7 @@ public static partial class Scenes
         Engine.RegisterScene("NoviceTeaching", NoviceTeaching);
         Engine.RegisterPrefab("Prefab/BagGift/", BagGift);
         Engine.RegisterPrefab("Prefab/PackGift/", PackGift);
+        Engine.RegisterPrefab("Prefab/Register/End/", EndAnimation);
     }
 
     // ---------- helpers ----------
