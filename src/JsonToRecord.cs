@@ -1,6 +1,7 @@
 using System.IO;
 using LitJson;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// 讀取存檔(RecordToJson的相反)，進入主畫面時把金額、三個背包、包裝和商店道具放回來
@@ -40,7 +41,27 @@ public class JsonToRecord : MonoBehaviour
         {
             UI.GetComponent<PackGrid>().PickGiftList.Add(pickgrid[i]["PickGridString"].ToString());
         }
+
+        //遊戲尋找物NPC給的禮物(禮物類)或門票碎片(道具類)，只給一次
+        if (Singleton.NPCGift != null)
+        {
+            if (Singleton.NPCGift.Contains("Gift"))
+            {
+                UI.GetComponent<InventoryGiftGrid>().AddBagItem(Resources.Load<GameObject>("Prefab/BagGift/" + Singleton.NPCGift), GetComponent<NPCGiftDataBase>().FetchNPCGiftBySprite(Singleton.NPCGift).ID);
+                UI.GetComponent<PackGrid>().PickGiftList.Add(Singleton.NPCGift);
+            }
+            else
+            {
+                UI.GetComponent<InventoryItemGrid>().AddBagItemGift(Resources.Load<GameObject>("Prefab/BagItem/" + Singleton.NPCGift), int.Parse(Singleton.NPCGift.Substring(5)));
+            }
+            Singleton.NPCGift = null;
+        }
         UI.GetComponent<InventoryGiftGrid>().PickToBagGift();
+
+        //遊戲尋找物NPC給的錢
+        Text money = GetComponent<Money>().NowMoney_Text;
+        money.text = (int.Parse(money.text) + Singleton.NPCGiveMoney).ToString();
+        Singleton.NPCGiveMoney = 0;
 
         //商店的道具
         JsonData shopitem = Browe("Other.txt")["NowShopItemID"];
