@@ -12,11 +12,13 @@ public static partial class Scenes
         Engine.RegisterScene("Story", Story);
         Engine.RegisterScene("GameMain", GameMain);
         Engine.RegisterScene("NoviceTeaching", NoviceTeaching);
+        Engine.RegisterScene("ToWork", ToWork);
         for (int map = 0; map < 5; map++)
             Engine.RegisterScene("Level" + map, Level);
         Engine.RegisterPrefab("Prefab/BagGift/", BagGift);
         Engine.RegisterPrefab("Prefab/PackGift/", PackGift);
         Engine.RegisterPrefab("Prefab/Register/End/", EndAnimation);
+        Engine.RegisterPrefab("Prefab/ToWork/", ToWorkPrefab);
     }
 
     // ---------- helpers ----------
