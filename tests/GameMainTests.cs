@@ -46,7 +46,9 @@ public class GameMainTests
         var other = JsonMapper.ToObject(play.File("Other.txt"));
         Assert.False((bool)other["NowShopItemID"][0]["IsExist"]);
         Assert.Equal(1, (int)other["GameDay"]);
-        Assert.Contains("ToWork", play.Do("click SaveAndWork", "wait 1.1"));
+        Assert.Contains("== scene ToWork ==", play.Do("click SaveAndWork", "wait 1.1"));
+        play.Load("GameMain");
+        Assert.Contains("== scene Level0 ==", play.Do("click SaveAndLevel", "wait 1.1"));
         play.Load("GameMain");
         play.Do("click SaveAndExit", "wait 1.1");
         Assert.True(Engine.QuitRequested);
@@ -115,6 +117,7 @@ public class GameMainTests
         int money = Money();
         play.Do("click Wrap", "click " + gift, "click BoxGreen", "click RibbonBlue", "drag GiftImg 0 -200");
         Assert.Equal(money - 300, Money());
+        Assert.True(GameObject.Find("ShopUI").GetComponent<Animator>().GetBool("Package"));
         Assert.Contains("<RibBox_Green>", play.Do("show GiftCell0"));
         Assert.Contains("<Rib_Blue>", play.Do("show GiftCell0"));
         play.Do("click " + gift);

@@ -60,6 +60,9 @@ public class StartTests
         Assert.Equal(4, Singleton.Day);
         Assert.Equal(2, Singleton.RegisterStroy[0]);
         Assert.True(Singleton.NPCBool[0] && Singleton.MapBool[0] && !Singleton.NPCBool[1]);
+        Singleton.MapBool[2] = true;
+        play.Do("key A");
+        Assert.False(Singleton.MapBool[2]);
         Assert.Contains("GameMain", play.Do("click Logo", "click StartGame", "wait 1"));
     }
 }

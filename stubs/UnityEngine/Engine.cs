@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const int FramesPerSecond = 30;
+        const int FramesPerSecond = 30;
 
         class Routine
         {
@@ -47,7 +47,7 @@ namespace UnityEngine
         /// <summary>Exceptions the scripts threw (logged and passed over, as Unity does).</summary>
         public static readonly List<string> Errors = new List<string>();
 
-        public static int Frame { get; private set; }
+        static int Frame;
 
         /// <summary>The objects without a parent, in the scene and kept across scenes.</summary>
         public static IEnumerable<GameObject> Roots => Objects.Where(o => o.transform.parent == null).ToArray();
@@ -305,7 +305,7 @@ namespace UnityEngine
             {
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly || (!f.IsPublic && type.Assembly != typeof(Engine).Assembly))
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || (!f.IsPublic && type.Assembly != typeof(Engine).Assembly))
                         continue;
                     f.SetValue(copy, Remap(f.GetValue(source), map));
                 }
@@ -338,7 +338,7 @@ namespace UnityEngine
 
         /// <summary>Calls a method by name (private ones too), as Unity's messages do; a string argument is converted
         /// to the parameter's type (numbers, or an object of that name). Exceptions are logged and passed over.</summary>
-        public static object Call(object target, string method, params object[] args)
+        internal static object Call(object target, string method, params object[] args)
         {
             var key = (target.GetType(), method, args.Length);
             if (!methods.TryGetValue(key, out var info))
