@@ -172,6 +172,8 @@ namespace UnityEngine
             }
             foreach (var i in invokes.ToArray())
             {
+                if (!invokes.Contains(i))
+                    continue;
                 if (i.Owner.destroyed)
                     invokes.Remove(i);
                 else if (Now >= i.Next - 1e-6)
