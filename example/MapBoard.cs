@@ -11,7 +11,6 @@ public static partial class Scenes
     static void MapBoard(GameObject canvas, GameObject ui)
     {
         var levelNPC = canvas.GetComponent<LevelNPC>();
-        var chooseLevel = canvas.GetComponent<ChooseLevel>();
         var giftGrid = ui.GetComponent<InventoryGiftGrid>();
         var mapUI = Obj("MapUI", ui.transform);
         var levelUI = Obj("LevelUI", ui.transform);
@@ -81,7 +80,7 @@ public static partial class Scenes
         music.gameObject.AddComponent<AudioSource>();
         (music.MapUI, music.LevelUI) = (mapUI, levelUI);
         Btn("BackToMap", levelUI.transform, levelNPC, nameof(LevelNPC.BackToMap)).onClick.AddPersistentListener(music, nameof(StoryBtnMusic.BackToMapBtn));
-        Btn("Play", levelUI.transform, chooseLevel, nameof(ChooseLevel.Level));
+        Btn("Play", levelUI.transform, canvas.GetComponent<RecordToJson>(), nameof(RecordToJson.Record_Json), 1);
 
         // choosing a bag cell, a ticket's go button, giving the chosen gift
         var bagDes = ui.AddComponent<BagItemDes>();

@@ -129,6 +129,7 @@ public class FirstOpen : MonoBehaviour
         OtherJson = JsonMapper.ToObject(otherwww.text);
 
         //把存檔的進度放回Singleton
+        Singleton.IsFirstOpen = (bool)OtherJson["IsFirstOpen"];
         Singleton.Day = (int)OtherJson["GameDay"];
         Singleton.LeterRead = (bool)OtherJson["IsLeterRead"];
         Singleton.NowMapNumber = (int)OtherJson["NowMap"];

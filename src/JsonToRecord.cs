@@ -12,7 +12,15 @@ public class JsonToRecord : MonoBehaviour
 
     void Start()
     {
-        GetComponent<Money>().NowMoney_Text.text = Browe("Money.txt")["NowMoney"].ToString();
+        JsonData moneyjson = Browe("Money.txt");
+        GetComponent<Money>().NowMoney_Text.text = moneyjson["NowMoney"].ToString();
+
+        //打工的任務時間和題目
+        for (int i = 0; i < 3; i++)
+        {
+            Singleton.ToWorkTime[i] = System.Convert.ToDateTime(moneyjson["ToWorkTime"][i]["ToWork_TimeDateTime"].ToString());
+            Singleton.ToWorkTpoic[i] = (int)moneyjson["ToWorkTime"][i]["ToWork_TopiceInt"];
+        }
 
         //禮物類背包
         JsonData bag = Browe("bag.txt")["BagInventory"];
@@ -47,8 +55,10 @@ public class JsonToRecord : MonoBehaviour
         {
             if (Singleton.NPCGift.Contains("Gift"))
             {
+                int count = UI.GetComponent<InventoryGiftGrid>().gridID.Count;
                 UI.GetComponent<InventoryGiftGrid>().AddBagItem(Resources.Load<GameObject>("Prefab/BagGift/" + Singleton.NPCGift), GetComponent<NPCGiftDataBase>().FetchNPCGiftBySprite(Singleton.NPCGift).ID);
-                UI.GetComponent<PackGrid>().PickGiftList.Add(Singleton.NPCGift);
+                if (UI.GetComponent<InventoryGiftGrid>().gridID.Count > count)//有格子放進去才加入包裝清單
+                    UI.GetComponent<PackGrid>().PickGiftList.Add(Singleton.NPCGift);
             }
             else
             {

@@ -93,6 +93,7 @@ public class WorkTime : MonoBehaviour {
             IsCanRes = false;
             timespan = afterTimeDateTime.Subtract(beforeTime);
             TimeNumber = (int)timespan.TotalSeconds; //強制把現在時間(double) 轉成整數 
+            JsonTopicNumber();
             Reciprocaling(); //開始進入時間遞增 讓使用者還是有機會得獎勵 保持正常忍受度
 
         }

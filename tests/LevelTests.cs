@@ -8,7 +8,7 @@ public class LevelTests
     static string Open(Play play, int npc)
     {
         play.Load("GameMain");
-        string output = play.Do("click Level" + npc, "click Play");
+        string output = play.Do("click Level" + npc, "click Play", "wait 1");
         return output.Split("答案:  ")[1].Split('\n')[0].Trim();
     }
 
@@ -59,7 +59,7 @@ public class LevelTests
 
         answer = Open(play, 1);
         int day = Singleton.Day;
-        play.Do("click Ans0", "click Ans1", "click Ans2");
+        play.Do(Enumerable.Range(0, 4).Where(i => play.Text("AnsText" + i) != answer).Select(i => "click Ans" + i).ToArray());
         Assert.Equal("0", play.Text("Score"));
         Assert.Equal("可惜，下次再來猜吧。", play.Text("FailNPCText"));
         Assert.Equal(day, Singleton.Day);
@@ -79,6 +79,17 @@ public class LevelTests
         play.Do("click Logo", "click StartGame", "wait 1");
         Assert.Contains("O_Gift_44", play.Do("show GiftCell0"));
         Assert.DoesNotContain("O_Gift_44", play.Do("show GiftCell1"));
+    }
+
+    [Fact]
+    public void APresentWonWithAFullBagIsLeftOut()
+    {
+        using var play = Play.Continued("bag.txt", "\"BagInventory\": []", "\"BagInventory\": " + MapTests.Bag(string.Join(" ", Enumerable.Repeat("Item_1", 12))));
+        string answer = Open(play, 1);
+        play.Do("click " + Answer(play, answer, true), "wait 3", "click GiftGood", "click BackBtn", "wait 0.1");
+        Assert.DoesNotContain("O_Gift_44", play.Do("show GiftBag"));
+        Assert.NotNull(GameObject.Find("BagFullUI"));
+        Assert.Contains("Price_0", play.Do("click Shop", "show ShopUI", "click Save", "wait 1"));
     }
 
     [Fact]

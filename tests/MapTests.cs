@@ -4,7 +4,7 @@ using Xunit;
 
 public class MapTests
 {
-    static string Bag(string slugs) => "[" + string.Join(",", slugs.Split(' ').Select(s => "{\"slug\": \"" + s + "\", \"id\": " + s.Split('_').Last() + "}")) + "]";
+    internal static string Bag(string slugs) => "[" + string.Join(",", slugs.Split(' ').Select(s => "{\"slug\": \"" + s + "\", \"id\": " + s.Split('_').Last() + "}")) + "]";
 
     static Play WithPieces(string pieces) => Play.Continued("bagitem.txt", "\"BagInventory\": []", "\"BagInventory\": " + Bag(pieces));
 

@@ -63,6 +63,6 @@ public class StartTests
         Singleton.MapBool[2] = true;
         play.Do("key A");
         Assert.False(Singleton.MapBool[2]);
-        Assert.Contains("GameMain", play.Do("click Logo", "click StartGame", "wait 1"));
+        Assert.Contains("NoviceTeaching", play.Do("click Logo", "click StartGame", "wait 1"));//從沒在主畫面存過，還是第一次開啟
     }
 }
