@@ -45,6 +45,7 @@ public static partial class Scenes
         chooseLevel.GameMainUI = mainUI;
         chooseLevel.ShopUI = shopUI;
         Btn("Shop", mainUI.transform, shopUI, "SetActive", true);
+        Btn("Bag", mainUI.transform, bagUI, "SetActive", true);
         Btn("Save", mainUI.transform, record, nameof(RecordToJson.Record_Json), 0);
         Btn("SaveAndLevel", mainUI.transform, record, nameof(RecordToJson.Record_Json), 1);
         Btn("SaveAndWork", mainUI.transform, record, nameof(RecordToJson.Record_Json), 2);
@@ -150,6 +151,7 @@ public static partial class Scenes
             Btn("Box" + color, packUI.transform, box, "set_sprite", Pic("RibBox_" + color));
             Btn("Ribbon" + color, packUI.transform, ribbon, "set_sprite", Pic("Rib_" + color));
         }
+        Btn("PackGiftBtn", packUI.transform, packGrid, nameof(PackGrid.PickGiftBtn)).onClick.AddPersistentListener(giftGrid, nameof(InventoryGiftGrid.PickToBagGift));
         var giftImg = Obj("GiftImg", packUI.transform);
         giftImg.AddComponent<Image>();
         var packDrag = giftImg.AddComponent<PackDrag>();

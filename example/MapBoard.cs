@@ -97,6 +97,7 @@ public static partial class Scenes
         present.BagFullUI = giftGrid.BagFullUI;
         present.GiftisnotPick = Panel("GiftisnotPick", ui.transform);
         present.PickGiftScoreUI = Panel("PickGiftScoreUI", ui.transform);
+        present.PickGiftScoreUI.transform.Find("ClosePickGiftScoreUI").GetComponent<Button>().onClick.AddPersistentListener(giftGrid, nameof(InventoryGiftGrid.ArrangeBag));
         var surprise = present.PickGiftScoreUI.AddComponent<SurpriseAudio>();
         surprise.BagDesUI = bagDes.BagDesUI;
         present.PickGiftScoreUI.AddComponent<AudioSource>();

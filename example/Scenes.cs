@@ -19,6 +19,9 @@ public static partial class Scenes
         Engine.RegisterPrefab("Prefab/PackGift/", PackGift);
         Engine.RegisterPrefab("Prefab/Register/End/", EndAnimation);
         Engine.RegisterPrefab("Prefab/ToWork/", ToWorkPrefab);
+        Engine.RegisterPrefab("Prefab/Map/", Effect<UnLock>);
+        Engine.RegisterPrefab("Prefab/PhotoAnim/", Effect<PhotoAnim>);
+        Engine.RegisterPrefab("Prefab/Writter/", Effect<Writter>);
     }
 
     // ---------- helpers ----------
@@ -52,6 +55,15 @@ public static partial class Scenes
     }
 
     static Sprite Pic(string name) => new Sprite { name = name };
+
+    /// <summary>An unlock effect, photo animation or diary: a blank picture with the script whose animation event removes it.</summary>
+    static GameObject Effect<T>(string name) where T : Component
+    {
+        var effect = new GameObject(name);
+        effect.AddComponent<Image>().sprite = Pic(name);
+        effect.AddComponent<T>();
+        return effect;
+    }
 
     /// <summary>A trigger box of that size at a local position.</summary>
     static BoxCollider2D Box(GameObject go, float x, float y, float width, float height)

@@ -10,8 +10,12 @@ public class BagItemDes : MonoBehaviour
 
     public void ShowItem(GameObject Cell)
     {
-        Singleton.PickGiftNumber = GetComponent<InventoryGiftGrid>().grid.IndexOf(Cell) + 1;
-        Singleton.BagItemObject = Cell;
+        //只有禮物格子是選擇要送的禮物，其他格子只顯示
+        if (GetComponent<InventoryGiftGrid>().grid.Contains(Cell))
+        {
+            Singleton.PickGiftNumber = GetComponent<InventoryGiftGrid>().grid.IndexOf(Cell) + 1;
+            Singleton.BagItemObject = Cell;
+        }
         if (BagDesImg.childCount != 0)
         {
             Destroy(BagDesImg.GetChild(0).gameObject);

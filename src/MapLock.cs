@@ -184,7 +184,7 @@ public class MapLock : MonoBehaviour {
 
 					TropicalImg00[Tropical00.Count - 1].color = new Color(255, 255, 255);
 				}
-				else if (inventoryitemgrid.Itemgridid[a] == "O_TP_4" && Tropical01.Count < ItemCountThree)
+				else if (inventoryitemgrid.Itemgridid[a] == "O_TP_4" && Tropical01.Count < ItemCountTwo)
 				{
 					Tropical01.Add(a);
 

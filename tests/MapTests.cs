@@ -65,7 +65,8 @@ public class MapTests
 
     static Play WithWrappedGifts() => Play.Continued(
         "bag.txt", "\"BagInventory\": []", "\"BagInventory\": " + Bag("Item_1 Item_8 O_Gift_44 Item_0"),
-        "pickgrid.txt", "\"PickGrid\": []", "\"PickGrid\": [{\"PickGridString\": \"RibBox_RedRib_Red\"}, {\"PickGridString\": \"RibBox_RedRib_Blue\"}, {\"PickGridString\": \"RibBox_BlueRib_Blue\"}, {\"PickGridString\": \"Item_0\"}]");
+        "pickgrid.txt", "\"PickGrid\": []", "\"PickGrid\": [{\"PickGridString\": \"RibBox_RedRib_Red\"}, {\"PickGridString\": \"RibBox_RedRib_Blue\"}, {\"PickGridString\": \"RibBox_BlueRib_Blue\"}, {\"PickGridString\": \"Item_0\"}]",
+        "bagitem.txt", "\"BagInventory\": []", "\"BagInventory\": " + Bag("O_TP_0"));
 
     [Fact]
     public void ALikedGiftInTheLikedColourDelightsTheNPC()
@@ -76,6 +77,9 @@ public class MapTests
         Assert.InRange(score, 10 + 15 + 5, 10 + 19 + 5);
         Assert.Equal("太棒了，我超喜歡！", play.Text("NPCtalk"));
         Assert.Equal("GiftCell0 [button]", play.Do("show GiftCell0").Trim());
+        Assert.Contains("GiftCell3 [button, off]", play.Do("click ClosePickGiftScoreUI", "show GiftBag"));
+        play.Do("click GiftCell0", "click ItemCell0", "click SendGift");
+        Assert.Equal("我不喜歡這個……", play.Text("NPCtalk"));
     }
 
     [Fact]
@@ -85,10 +89,10 @@ public class MapTests
         play.Do("click Level1", "click GiftCell1", "click SendGift");
         Assert.Equal("-45", play.Text("Score"));
         Assert.Equal("我不喜歡這個……", play.Text("NPCtalk"));
-        play.Do("click ClosePickGiftScoreUI", "click GiftCell2", "click SendGift");
+        play.Do("click ClosePickGiftScoreUI", "click GiftCell1", "click SendGift");
         Assert.Equal("居然是0分！？", play.Text("Score"));
         Assert.Equal("這不是我送你的東西嗎？", play.Text("NPCtalk"));
-        play.Do("click ClosePickGiftScoreUI", "click GiftCell3", "click SendGift");
+        play.Do("click ClosePickGiftScoreUI", "click GiftCell1", "click SendGift");
         Assert.NotNull(GameObject.Find("GiftisnotPick"));
         Assert.Null(GameObject.Find("PickGiftScoreUI"));
     }
