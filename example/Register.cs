@@ -18,7 +18,6 @@ public static partial class Scenes
         register.inputField.textComponent = Label("RegisterInputText", register.inputField.transform);
         register.SendBtn = Btn("SendBtn", register.Dialog.transform, register, nameof(global::Register.CheckInputText), register.inputField.textComponent).gameObject;
         register.TalkBtn = Btn("TalkBtn", register.Dialog.transform, register, nameof(global::Register.Talk)).gameObject;
-        Btn("LeaveDialog", register.Dialog.transform, register, nameof(global::Register.CleanTalk)).onClick.AddPersistentListener(register.Dialog, "SetActive", false);
 
         // the lines of the chat are prefabs: a box with its text (or picture) at child 0
         register.NPCTalkBox = Line("NPCTalkBox");

@@ -32,7 +32,7 @@ public class RegisterTests
         using var play = DayTwo("[]");
         play.Do("click Friend0", "click TalkBtn", "click TalkBtn", "wait 1.6", "type RegisterInput 高級奶精咖啡", "click SendBtn");
         Assert.Contains("你沒有這個禮物", play.Do("show TalkConBox"));
-        play.Do("click LeaveDialog");
+        play.Do("key Escape");
         Assert.Equal(2, Singleton.RegisterSentence[1]);
         play.Do("click Friend0");
         Assert.Contains("開張了！", play.Do("show TalkConBox"));
