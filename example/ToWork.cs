@@ -69,6 +69,7 @@ public static partial class Scenes
             var paper = Obj("Paper" + n, task.transform);
             paper.AddComponent<Image>();
             paper.tag = n <= 2 ? "PackPaperV" : "PackPaperS";
+            paper.layer = LayerMask.NameToLayer("PackPaper");
             Box(paper, x, y, 40, 40);
             var trigger = paper.AddComponent<EventTrigger>();
             if (n <= 2)

@@ -109,6 +109,7 @@ public class InventoryGiftGrid : MonoBehaviour
             }
         }
         print("禮物類已寫入");
+        jsonwriter.Reset();
         JsonMapper.ToJson(iteminventory, jsonwriter);//把 JSON物件轉為文字
         File.WriteAllText(Application.persistentDataPath + "/bag.txt", jsonwriter.ToString());//將JSON文字寫入檔案
     }

@@ -158,6 +158,7 @@ public class InventoryItemGrid : MonoBehaviour
                 iteminventory.BagInventory[i].Ribbon = itemToAddAdd.Ribbon;
         }
         print("道具類已寫入");
+        jsonwriter.Reset();
         JsonMapper.ToJson(iteminventory, jsonwriter);//把 JSON物件轉為文字
         File.WriteAllText(Application.persistentDataPath + "/bagitem.txt", jsonwriter.ToString());//將JSON文字寫入檔案
     }

@@ -48,6 +48,7 @@ public class InventoryOtherGrid : MonoBehaviour
             iteminventory.OtherBagInventory[i].slug = itemToAddAdd.Slug;
             iteminventory.OtherBagInventory[i].sellprice = itemToAddAdd.Sellprice.ToString();
         }
+        jsonwriter.Reset();
         JsonMapper.ToJson(iteminventory, jsonwriter);//把 JSON物件轉為文字
         File.WriteAllText(Application.persistentDataPath + "/bagother.txt", jsonwriter.ToString());//將JSON文字寫入檔案
         print("其他類已寫入");

@@ -695,6 +695,7 @@ public class MapLock : MonoBehaviour {
 		for (int d = 0; d < ItemCountFour; d++)
 		{
 			TropicalImg00[d].color = new Color32(0, 0, 0, 255);
+			PlateauImg00[d].color = new Color32(0, 0, 0, 255);
 		}
 	}
 

@@ -67,6 +67,7 @@ public class Money : MonoBehaviour
 
 
         //新增Json格式
+        jsonwriter.Reset();
         JsonMapper.ToJson(iteminventory, jsonwriter);
 
         //寫入到JSON檔
@@ -94,6 +95,7 @@ public class Money : MonoBehaviour
 
 
         //新增Json格式
+        jsonwriter.Reset();
         JsonMapper.ToJson(iteminventory, jsonwriter);
 
         //寫入到JSON檔

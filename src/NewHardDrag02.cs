@@ -163,6 +163,8 @@ public class NewHardDrag02 : MonoBehaviour
 
         Origin = false;
 
+        DragAudio.Stop();
+
         PlayMusicc = false;
 
         Draging = false;
@@ -171,6 +173,7 @@ public class NewHardDrag02 : MonoBehaviour
         if (AgainMove == false)
         {
             print("沒成功");
+            move = true;
             transform.position = new Vector2(Rib.transform.position.x, Rib.transform.position.y);
             Rib.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
             GetComponent<Image>().color = new Color32(255, 255, 255, 255);

@@ -57,7 +57,7 @@ public class PackGrid : MonoBehaviour
 			BagGiftItem.AddComponent<PackBag> ();
 			BagGiftItem.GetComponent<PackBag> ().number = i;
 			//把圖片加入包裝清單
-			if (PickGiftList.Count!=inventoryGiftGrid.gridID.Count)
+			if (PickGiftList.Count<=i)
 			{
 				PickGiftList.Add(BagGiftItem.GetComponent<Image>().sprite.name);
 			}
@@ -130,6 +130,7 @@ public class PackGrid : MonoBehaviour
 			iteminventory.PickGrid[i].PickGridString = PickGiftList[i].ToString();
 		}
 		print("包裝類已寫入");
+		jsonwriter.Reset();
 		JsonMapper.ToJson(iteminventory, jsonwriter);
 		File.WriteAllText(Application.persistentDataPath + "/pickgrid.txt", jsonwriter.ToString());
 	}

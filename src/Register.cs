@@ -522,7 +522,7 @@ public class Register : MonoBehaviour {
             }
         }
         //這裡查看最後一次的語句是不是 NPC 假如是的話會繼續幫玩家產生對話
-        if(TalkHead[i] == "NPC")
+        if(i < TalkHead.Count && TalkHead[i] == "NPC")
         {
             print("這邊");
             Talk();

@@ -79,6 +79,7 @@ public class SettingJson : MonoBehaviour
         //禁用按鍵
         iteminventory.IsLeterRead = Singleton.LeterRead;
         //新增Json格式
+        jsonwriter.Reset();
         JsonMapper.ToJson(iteminventory, jsonwriter);
 
         //寫入到JSON檔

@@ -91,9 +91,9 @@ public class ShopItemDataBase : MonoBehaviour
 	{
 		for (int i = 0; i < shopitemdata.Count; i++)
         {
-			if (string.CompareOrdinal(shopitemdata[i].Slug,ItemSprite)==1)
+			if (string.CompareOrdinal(shopitemdata[i].Slug,ItemSprite)==0)
             {
-                return shopitemdata[i-1];
+                return shopitemdata[i];
             }
         }
         return null;	

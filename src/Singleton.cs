@@ -56,9 +56,9 @@ public class Singleton : MonoBehaviour {
         {
             Objectsingleton= Instantiate(SingletonObject, transform.position, transform.rotation)as GameObject;
             isHaveSingle = true;
+            //物件不會被刪除
+            DontDestroyOnLoad(Objectsingleton);
         }
-        //物件不會被刪除
-        DontDestroyOnLoad(Objectsingleton);
 
         print("天數 : "+Day);
     }

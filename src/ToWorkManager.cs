@@ -134,7 +134,7 @@ public class ToWorkManager : MonoBehaviour
     }
     public void OnDragExit()
     {
-        move = false;
+        move = true;
         AgainMove = false;
         Origin = false;
         PlayMusicc = false;

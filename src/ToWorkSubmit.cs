@@ -35,7 +35,7 @@ public class ToWorkSubmit : MonoBehaviour
         CanvasAudioSource.PlayOneShot(Canvas.GetComponent<ToWorkTopic>().SubmitBtn);
         for (int i = 0; i < Block.Length; i++)
         {
-            bool bol = Physics2D.Raycast(Block[i].transform.position, Block[i].transform.position, LayerMask.NameToLayer("PackPaper")); //射線看看有沒有包好
+            bool bol = Physics2D.Raycast(Block[i].transform.position, Block[i].transform.position, float.PositiveInfinity, 1 << LayerMask.NameToLayer("PackPaper")); //射線看看有沒有包好
 
             if (bol == false)
             {

@@ -138,7 +138,7 @@ public class V_ToWorkManager : MonoBehaviour
     }
     public void OnDragExit()
     {
-        move = false;
+        move = true;
         AgainMove = false;
         Origin = false;
         DragAudio.Stop();

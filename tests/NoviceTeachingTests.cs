@@ -18,7 +18,7 @@ public class NoviceTeachingTests
         Assert.Equal("NT3", Step());
         play.Do("type GiftName 高級奶精咖啡", "click SendGiftName", "event Canvas NTanim", "drag Gift 300 0");
         Assert.Equal("NT5", Step());
-        play.Do("event Canvas NTanim", "drag Ribbon3 0 200", "event Canvas NTanim", "drag Ribbon4 0 -200");
+        play.Do("event Canvas NTanim", "drag Ribbon3 0 50", "drag Ribbon3 0 200", "event Canvas NTanim", "drag Ribbon4 0 -200");
         Assert.Equal("NT7", Step());
         Assert.Contains("== scene GameMain ==", play.Do("click GoToMain"));
     }

@@ -19,6 +19,7 @@ public class RegisterTests
         Assert.Contains("<O_Item_0>", chat);
         Assert.Contains("謝啦，真香！", chat);
         Assert.DoesNotContain("Item_0", play.Do("show GiftBag"));
+        play.Do("key Escape", "click Friend0");
         Assert.Contains("爹地 已離線", play.Do("wait 2", "show TalkConBox"));
         Assert.Equal(1, Singleton.RegisterStroy[1]);
         play.Do("key Escape");

@@ -23,7 +23,7 @@ public class ToWorkTests
         play.Do("click Task0", "wait 1");
         Assert.Equal("0:59", play.Text("GameTime"));
         Assert.Equal("尚未包裝好", play.Do("click Submit") + play.Text("SubmitText"));
-        play.Do("drag Paper1 -190 0", "drag Paper2 210 0", "drag Paper3 0 170", "drag Paper4 0 -140", "click Submit");
+        play.Do("drag Paper1 -50 0", "drag Paper1 -140 0", "drag Paper2 210 0", "drag Paper3 0 50", "drag Paper3 0 120", "drag Paper4 0 -140", "click Submit");
         Assert.Equal("任務成功！", play.Text("SubmitText"));
         Assert.Equal(reward.ToString(), play.Text("Reward"));
         string time = play.Text("GameTime");

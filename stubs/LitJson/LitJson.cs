@@ -56,10 +56,12 @@ namespace LitJson
         public override int GetHashCode() => ToString().GetHashCode();
     }
 
-    /// <summary>Holds the JSON text of the last object written into it.</summary>
+    /// <summary>Holds the JSON text of the one object written into it, until Reset.</summary>
     public class JsonWriter
     {
         string text = string.Empty;
+
+        public void Reset() => text = string.Empty;
 
         public bool PrettyPrint { get; set; }
 
@@ -67,6 +69,8 @@ namespace LitJson
 
         internal void Write(object obj)
         {
+            if (text.Length > 0)
+                throw new InvalidOperationException("A complete JSON value has already been written");
             var options = new JsonSerializerOptions
             {
                 WriteIndented = PrettyPrint,

@@ -281,7 +281,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name) { tag = source.tag, active = source.active };
+            var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer, active = source.active };
             map[source] = copy;
             map[source.transform] = copy.transform;
             foreach (var c in source.components.Skip(1))
@@ -455,7 +455,7 @@ namespace UnityEngine
             touching = now;
         }
 
-        internal static Collider2D ColliderAt(Vector2 point) => Colliders().FirstOrDefault(c =>
+        internal static Collider2D ColliderAt(Vector2 point, int layerMask) => Colliders().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0 &&
             Math.Abs(point.x - c.transform.position.x) <= c.size.x / 2 && Math.Abs(point.y - c.transform.position.y) <= c.size.y / 2);
 
         /// <summary>Presses the mouse on the object, moves it by (dx, dy) over ten frames, and lets go.</summary>

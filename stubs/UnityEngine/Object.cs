@@ -53,6 +53,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         public string tag = "Untagged";
+        public int layer;
         internal bool active = true, persistent, asset;
         internal readonly List<Component> components = new List<Component>();
 

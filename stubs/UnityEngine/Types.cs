@@ -206,9 +206,9 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        /// <summary>Hits a box that holds the ray's origin.</summary>
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) =>
-            new RaycastHit2D { collider = Engine.ColliderAt(origin) };
+        /// <summary>Hits a box on one of the mask's layers that holds the ray's origin.</summary>
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) =>
+            new RaycastHit2D { collider = Engine.ColliderAt(origin, layerMask) };
     }
 
     public static class LayerMask
