@@ -100,7 +100,7 @@ public class FirstOpen : MonoBehaviour
             iteminventory.ToWorkTime[i] = new ToWorkTime();
             iteminventory.ToWorkTime[i].ToWork_TopiceInt = -1;
             iteminventory.ToWorkTime[i].ToWork_TimeDateTime = System.DateTime.Now;
-            Singleton.ToWorkTpoic[i] = -1;
+            Singleton.ToWorkTopicNumber[i] = -1;
             Singleton.ToWorkTime[i] = System.DateTime.Now;
         }
 
@@ -135,7 +135,7 @@ public class FirstOpen : MonoBehaviour
         Singleton.NowMapNumber = (int)OtherJson["NowMap"];
         for (int i = 0; i < 5; i++)
         {
-            Singleton.RegisterStroy[i] = (int)OtherJson["RegisterRecord"][i]["StoryProgress"];
+            Singleton.RegisterStory[i] = (int)OtherJson["RegisterRecord"][i]["StoryProgress"];
             Singleton.RegisterSentence[i] = (int)OtherJson["RegisterRecord"][i]["DiaNumber"];
         }
         for (int i = 0; i < 16; i++)
@@ -158,12 +158,12 @@ public class FirstOpen : MonoBehaviour
     WWW GET(string url)
     {
         WWW www = new WWW(url);
-        StartCoroutine(WaitForRequset(www));
+        StartCoroutine(WaitForRequest(www));
         while (!www.isDone) { }
         return www;
     }
 
-    IEnumerator WaitForRequset(WWW www)
+    IEnumerator WaitForRequest(WWW www)
     {
         yield return www;
     }

@@ -89,15 +89,15 @@ public class GamePlayManager : MonoBehaviour {
 	private WWW GET(string url) {
 		//利用WWW建構式建立一個WWW的實例
 		WWW www = new WWW(url);
-		//開協程 執行寫在WaitForRequset()內的工作
-		StartCoroutine(WaitForRequset(www));
+		//開協程 執行寫在WaitForRequest()內的工作
+		StartCoroutine(WaitForRequest(www));
 		//繼續執行主執行緒內的工作
 		//將實例傳回WWW物件
 		while(!www.isDone){}
 		return www;
 	}
 	//協程
-	private IEnumerator WaitForRequset(WWW www) {
+	private IEnumerator WaitForRequest(WWW www) {
 		yield return www;
 	}
 	//隨機決定有幾個答案

@@ -19,7 +19,7 @@ public class JsonToRecord : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             Singleton.ToWorkTime[i] = System.Convert.ToDateTime(moneyjson["ToWorkTime"][i]["ToWork_TimeDateTime"].ToString());
-            Singleton.ToWorkTpoic[i] = (int)moneyjson["ToWorkTime"][i]["ToWork_TopiceInt"];
+            Singleton.ToWorkTopicNumber[i] = (int)moneyjson["ToWorkTime"][i]["ToWork_TopiceInt"];
         }
 
         //禮物類背包

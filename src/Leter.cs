@@ -31,13 +31,13 @@ public class Leter : MonoBehaviour {
     private WWW GET(string url)
     {
         WWW www = new WWW(url);
-        StartCoroutine(WaitForRequset(www));
+        StartCoroutine(WaitForRequest(www));
         while (!www.isDone)
         {
         }
         return www;
     }
-    IEnumerator WaitForRequset(WWW www)
+    IEnumerator WaitForRequest(WWW www)
     {
         yield return www;
     }

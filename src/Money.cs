@@ -60,7 +60,7 @@ public class Money : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             iteminventory.ToWorkTime[i] = new ToWorkTime();
-            iteminventory.ToWorkTime[i].ToWork_TopiceInt = Singleton.ToWorkTpoic[i]; 
+            iteminventory.ToWorkTime[i].ToWork_TopiceInt = Singleton.ToWorkTopicNumber[i]; 
             iteminventory.ToWorkTime[i].ToWork_TimeDateTime = Singleton.ToWorkTime[i]; 
         }
         
@@ -88,7 +88,7 @@ public class Money : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             iteminventory.ToWorkTime[i] = new ToWorkTime();
-            iteminventory.ToWorkTime[i].ToWork_TopiceInt = Singleton.ToWorkTpoic[i];
+            iteminventory.ToWorkTime[i].ToWork_TopiceInt = Singleton.ToWorkTopicNumber[i];
             iteminventory.ToWorkTime[i].ToWork_TimeDateTime = Singleton.ToWorkTime[i];
         }
 

@@ -48,14 +48,14 @@ public class NPCGiftDataBase : MonoBehaviour
     private WWW GET(string url)
     {
         var www = new WWW(url);
-        StartCoroutine(WaitForRequset(www));
+        StartCoroutine(WaitForRequest(www));
         while (!www.isDone)
         {
 
         }
         return www;
     }
-    private IEnumerator WaitForRequset(WWW www)
+    private IEnumerator WaitForRequest(WWW www)
     {
         yield return www;
     }

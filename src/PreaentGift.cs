@@ -187,8 +187,8 @@ public class PreaentGift : MonoBehaviour
         for (int i = 0; i < ColorTotal; i++)
         {
             string CmpColor= NPCjsondata["Gift_Color"][i]["ColorSprite"].ToString();
-            bool ColorMacth = PickPresGift.Contains(CmpColor);
-            if (ColorMacth)
+            bool ColorMatch = PickPresGift.Contains(CmpColor);
+            if (ColorMatch)
             {
                  Score += 5;
             }
@@ -211,21 +211,21 @@ public class PreaentGift : MonoBehaviour
         return Score;
     }
 
-    private void NPCTalkCon(int AddScroe)
+    private void NPCTalkCon(int AddScore)
     {
-          if (AddScroe >= 25)  //非常喜歡
+          if (AddScore >= 25)  //非常喜歡
           {
             NPCtalk.text = NPCjsondata["Said_ReceiveGift_25"][0]["Said_Success"].ToString();
           }
-          else if (AddScroe < 25 && AddScroe >= 15) //有點喜歡
+          else if (AddScore < 25 && AddScore >= 15) //有點喜歡
           {         
           NPCtalk.text = NPCjsondata["Said_ReceiveGift_15_24"][0]["Said_Success"].ToString();
           }
-          else if (AddScroe < 15 && AddScroe > 0) //一般般
+          else if (AddScore < 15 && AddScore > 0) //一般般
           {
              NPCtalk.text = NPCjsondata["Said_ReceiveGift_0_14"][0]["Said_Success"].ToString();
           }
-          else if (AddScroe <= 0 && !IsThisNPCGift) //討厭
+          else if (AddScore <= 0 && !IsThisNPCGift) //討厭
           {
              NPCtalk.text = NPCjsondata["Said_ReceiveGift_-1"][0]["Said_Success"].ToString();
          }

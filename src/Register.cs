@@ -74,7 +74,7 @@ public class Register : MonoBehaviour {
 
 
         Browe(NPCNumber); //讀取JSON
-        progress = Singleton.RegisterStroy[NowNPCNumber]; // 這個NPC的故事進度
+        progress = Singleton.RegisterStory[NowNPCNumber]; // 這個NPC的故事進度
         if (progress == 5) // 假如這個NPC的故事到第五段的話 就打開那個NPC的結尾談
         {
             Dialog.SetActive(false);
@@ -84,7 +84,7 @@ public class Register : MonoBehaviour {
         else
         {
             GameMainUI.Play("CloseUI");
-            DiaProgress = "Story" + Singleton.RegisterStroy[NowNPCNumber];
+            DiaProgress = "Story" + Singleton.RegisterStory[NowNPCNumber];
             TalkNumber = Singleton.RegisterSentence[NowNPCNumber];
             TalkCount = RegisterJson[DiaProgress].Count;
             print("對話總數:  " + TalkCount);
@@ -117,12 +117,12 @@ public class Register : MonoBehaviour {
     {
 
         WWW wwwData = new WWW(url);
-        StartCoroutine(WaitForRequset(wwwData));
+        StartCoroutine(WaitForRequest(wwwData));
         //等待讀寫和異步網路數據加載完成;isDone當為true時是加載完成
         while (!wwwData.isDone) { }
         return wwwData;
     }
-    private IEnumerator WaitForRequset(WWW www)
+    private IEnumerator WaitForRequest(WWW www)
     {
         yield return www;
     }
@@ -174,7 +174,7 @@ public class Register : MonoBehaviour {
         inputField.gameObject.SetActive(false);
         SendBtn.SetActive(false);
         TalkBtn.SetActive(true);
-        print("現在的故事進度  Story" + Singleton.RegisterStroy[NowNPCNumber]);
+        print("現在的故事進度  Story" + Singleton.RegisterStory[NowNPCNumber]);
         print("存入到獨體的對話第幾句:   " + Singleton.RegisterSentence[NowNPCNumber]);
         int NPCHeadCount = NPCHeadIns.childCount;
         int MyHeadCount = MyHeadIns.childCount;
@@ -435,7 +435,7 @@ public class Register : MonoBehaviour {
         TalkNumber = 0; 
         Singleton.RegisterSentence[NowNPCNumber] = TalkNumber;
         progress++;
-        Singleton.RegisterStroy[NowNPCNumber] = progress;
+        Singleton.RegisterStory[NowNPCNumber] = progress;
         change();
     }
     //這裡在回話/ 要發送給玩家的話要等1.5秒以判斷這裡是在互相聊天 , 最後在執行Talk;

@@ -45,7 +45,7 @@ public class SettingJson : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             iteminventory.RegisterRecord[i] = new RegisterProgress();
-            iteminventory.RegisterRecord[i].StoryProgress = Singleton.RegisterStroy[i];
+            iteminventory.RegisterRecord[i].StoryProgress = Singleton.RegisterStory[i];
             iteminventory.RegisterRecord[i].DiaNumber = Singleton.RegisterSentence[i];
         }
 

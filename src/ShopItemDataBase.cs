@@ -43,13 +43,13 @@ public class ShopItemDataBase : MonoBehaviour
 	WWW GET(string url)
 	{
 		WWW www = new WWW(url);
-		StartCoroutine(WaitForRequset(www));
+		StartCoroutine(WaitForRequest(www));
 		while (!www.isDone)
 		{ }
 		return www;
 	}
 	//等取得檔案
-	IEnumerator WaitForRequset(WWW www)
+	IEnumerator WaitForRequest(WWW www)
 	{
 		yield return www;
 	}

@@ -35,7 +35,7 @@ public class Singleton : MonoBehaviour {
     /// <summary>
     /// 工作關卡相關變數
     /// </summary>
-    public static int[] ToWorkTpoic = new int[3];//當天工作題目
+    public static int[] ToWorkTopicNumber = new int[3];//當天工作題目
     public static DateTime[] ToWorkTime = new DateTime[3];//工作
     /// <summary>
     /// 照相機使用CameraInventory
@@ -43,7 +43,7 @@ public class Singleton : MonoBehaviour {
     public static bool[] PhotoState = new bool[25];//相機數量  
 	public static int AnimtorNumber = 0;//報案的編號圖片動畫
 	public static bool DayAdd = false;//結算天數用
-	public static int[] RegisterStroy = new int[5];//第一天討論時間
+	public static int[] RegisterStory = new int[5];//第一天討論時間
 	public static int[] RegisterSentence=new int[5];//閃現對話
 	public static bool[] MapBool = new bool[4];//4個map目前的狀態
     public static bool[] NPCBool = new bool[16];//報案檢查 0%未報案 1%報案

@@ -50,13 +50,13 @@ public class ToWorkManager : MonoBehaviour
             Vector3 mousePos = Input.mousePosition;
             mousePos.z = 10f;
             Vector3 screenPos = Camera.main.ScreenToWorldPoint(mousePos); //相對坐標 ScreenToWorldPoint 從螢幕轉向世界
-            Vector3 veloctiy = screenPos - prePos; // screenPos 拿來算當下時間 prePos 是剛剛開始算的數據 兩者相減 可以知道玩家此次的長度是多少
+            Vector3 velocity = screenPos - prePos; // screenPos 拿來算當下時間 prePos 是剛剛開始算的數據 兩者相減 可以知道玩家此次的長度是多少
             if (!DragAudio.isPlaying && !PlayMusicc)
             {
                 PlayMusicc = true;
                 DragAudio.PlayOneShot(DrapClip);
             }
-            transform.position += new Vector3(startx, veloctiy.y); //座標轉移 x軸不準動 有準動就無法回到原點了
+            transform.position += new Vector3(startx, velocity.y); //座標轉移 x軸不準動 有準動就無法回到原點了
             prePos = Camera.main.ScreenToWorldPoint(mousePos);
             if (ThisNumbering == 3) //如果是南方
             {

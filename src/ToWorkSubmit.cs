@@ -12,7 +12,7 @@ public class ToWorkSubmit : MonoBehaviour
     private GameObject InsUI;
     private GameObject MoneyText;
 
-    private ToWorkTopic towoektopic;
+    private ToWorkTopic toworktopic;
 
     private AudioSource CanvasAudioSource;
     // Use this for initialization
@@ -21,7 +21,7 @@ public class ToWorkSubmit : MonoBehaviour
         PackUI = GameObject.Find("PackUI");
         SuccessUI = Resources.Load("Prefab/ToWork/SuccessUI") as GameObject;
         Canvas = GameObject.Find("Canvas");
-        towoektopic = Canvas.GetComponent<ToWorkTopic>();
+        toworktopic = Canvas.GetComponent<ToWorkTopic>();
         CanvasAudioSource = Canvas.GetComponent<AudioSource>();
     }
 
@@ -58,8 +58,8 @@ public class ToWorkSubmit : MonoBehaviour
                     CanvasAudioSource.PlayOneShot(Canvas.GetComponent<ToWorkTopic>().SuccessAudio);
                     success.GetComponent<Animator>().Play("SuccessAnimation");
                     MoneyText = success.transform.Find("Reward").gameObject;
-                    MoneyText.GetComponent<Text>().text = towoektopic.TopicMoney.ToString();
-                    towoektopic.PauseGame();
+                    MoneyText.GetComponent<Text>().text = toworktopic.TopicMoney.ToString();
+                    toworktopic.PauseGame();
                 }
             }
 

@@ -180,14 +180,14 @@ public class ToWorkTopic : MonoBehaviour
     private WWW GET(string url)
     {
         WWW www = new WWW(url);
-        StartCoroutine(WaitForRequset(www));
+        StartCoroutine(WaitForRequest(www));
         while (!www.isDone)
         {
         }
         return www;
     }
 
-    IEnumerator WaitForRequset(WWW www)
+    IEnumerator WaitForRequest(WWW www)
     {
         yield return www;
     }
@@ -196,9 +196,9 @@ public class ToWorkTopic : MonoBehaviour
         for (int i = 0; i < 3; i++) //提取Json存放工作資料
         {
             Singleton.ToWorkTime[i] = System.Convert.ToDateTime(MoneyJson["ToWorkTime"][i]["ToWork_TimeDateTime"].ToString());
-            Singleton.ToWorkTpoic[i] = (int)MoneyJson["ToWorkTime"][i]["ToWork_TopiceInt"];
+            Singleton.ToWorkTopicNumber[i] = (int)MoneyJson["ToWorkTime"][i]["ToWork_TopiceInt"];
             TaskWorkTime[i].afterTimeDateTime = Singleton.ToWorkTime[i];
-            TaskWorkTime[i].TopicNumber = Singleton.ToWorkTpoic[i];
+            TaskWorkTime[i].TopicNumber = Singleton.ToWorkTopicNumber[i];
         }
     }
     public void TakeTopicTime()
@@ -206,7 +206,7 @@ public class ToWorkTopic : MonoBehaviour
         for (int i = 0; i < 3; i++) //把現在task每個禮拜做的task儲存
         {
             Singleton.ToWorkTime[i] = TaskWorkTime[i].afterTimeDateTime;
-            Singleton.ToWorkTpoic[i] = TaskWorkTime[i].TopicNumber;
+            Singleton.ToWorkTopicNumber[i] = TaskWorkTime[i].TopicNumber;
         }
     }
 

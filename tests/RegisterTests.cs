@@ -21,7 +21,7 @@ public class RegisterTests
         Assert.DoesNotContain("Item_0", play.Do("show GiftBag"));
         play.Do("key Escape", "click Friend0");
         Assert.Contains("爹地 已離線", play.Do("wait 2", "show TalkConBox"));
-        Assert.Equal(1, Singleton.RegisterStroy[1]);
+        Assert.Equal(1, Singleton.RegisterStory[1]);
         play.Do("key Escape");
         Assert.Null(GameObject.Find("Dialog"));
         Assert.Equal("OpenMainUI", GameObject.Find("GameMainUI").GetComponent<Animator>().CurrentState);
@@ -39,7 +39,7 @@ public class RegisterTests
         Assert.Contains("開張了！", play.Do("show TalkConBox"));
         Assert.NotNull(GameObject.Find("SendBtn"));
 
-        Singleton.RegisterStroy[1] = 5;
+        Singleton.RegisterStory[1] = 5;
         play.Do("key Escape", "click Friend0", "click PlayEnd");
         Assert.Null(GameObject.Find("Dialog"));
         Assert.NotNull(GameObject.Find("End01(Clone)"));

@@ -58,7 +58,7 @@ public class StartTests
         play.Edit("Other.txt", "\"MapBool\": false", "\"MapBool\": true");
         play.Restart();
         Assert.Equal(4, Singleton.Day);
-        Assert.Equal(2, Singleton.RegisterStroy[0]);
+        Assert.Equal(2, Singleton.RegisterStory[0]);
         Assert.True(Singleton.NPCBool[0] && Singleton.MapBool[0] && !Singleton.NPCBool[1]);
         Singleton.MapBool[2] = true;
         play.Do("key A");
