@@ -7,7 +7,7 @@ public class Ans : MonoBehaviour {
 	public GameObject ErrorIcon;
 
 	AudioSource AllAudioSource;
-	private GamePlayManager gameplaymanger;
+	private GamePlayManager gameplaymanager;
 	private int AnsNumber;
 	private string CorrectAns;
 	private string scoretext;
@@ -19,25 +19,25 @@ public class Ans : MonoBehaviour {
 
 	void Start () {
 		ErrorIcon.SetActive (false);
-		gameplaymanger = GameObject.Find("Canvas").GetComponent<GamePlayManager>();
+		gameplaymanager = GameObject.Find("Canvas").GetComponent<GamePlayManager>();
 		AllAudioSource = AllAudio.GetComponent <AudioSource>();
-		CorrectAns = gameplaymanger.AnsText;
+		CorrectAns = gameplaymanager.AnsText;
 	}
 
 	public void verificationAns(){
-		string strSQL = gameObject.GetComponentInChildren<Text>().text;
-		if (string.Compare(strSQL, CorrectAns) == 0){
+		string chooseAns = gameObject.GetComponentInChildren<Text>().text;
+		if (string.Compare(chooseAns, CorrectAns) == 0){
 			AllAudioSource.PlayOneShot (AllAudio.GetComponent<GamePlayMusic>().RightAudio);
-			gameplaymanger.GameSuccessUI ();
+			gameplaymanager.GameSuccessUI ();
 		}else{	
 			AllAudioSource.PlayOneShot (AllAudio.GetComponent<GamePlayMusic>().ErrorAudio);
 			ErrorIcon.SetActive (true);
 			GetComponent<Button> ().interactable=false;
 			Score.GetComponent<Animator> ().SetBool ("IsBigReduce",true);
-			scoretext = gameplaymanger.TextScore.GetComponent<Text> ().text;
+			scoretext = gameplaymanager.TextScore.GetComponent<Text> ().text;
 			GameScore = int.Parse (scoretext)-50;
-			gameplaymanger.TextScore.GetComponent<Text>().text = GameScore.ToString ();
-			gameplaymanger.GameFail ();
+			gameplaymanager.TextScore.GetComponent<Text>().text = GameScore.ToString ();
+			gameplaymanager.GameFail ();
 		}
 	}
 }

@@ -4,21 +4,21 @@ using UnityEngine.UI;
 public class CubeDes : MonoBehaviour {
 	public GameObject Gift;
 	public GameObject Score;
-	private GamePlayManager gameplaymanger;
+	private GamePlayManager gameplaymanager;
 	private string scoretext;
 	private int GameScore;
 
 	// Use this for initialization
 	void Start () {
-		gameplaymanger = GameObject.Find("Canvas").GetComponent<GamePlayManager>();
+		gameplaymanager = GameObject.Find("Canvas").GetComponent<GamePlayManager>();
 	}
 		public void DestoryCube(){
 		Gift.GetComponent<Animator> ().SetBool ("IsMove",true);
 		Score.GetComponent<Animator> ().SetBool ("IsReduce",true);
-		scoretext = gameplaymanger.TextScore.GetComponent<Text> ().text;
+		scoretext = gameplaymanager.TextScore.GetComponent<Text> ().text;
 		GameScore = int.Parse (scoretext)-5;
-		gameplaymanger.TextScore.GetComponent<Text>().text = GameScore.ToString ();
-		gameplaymanger.GameFail ();
+		gameplaymanager.TextScore.GetComponent<Text>().text = GameScore.ToString ();
+		gameplaymanager.GameFail ();
 		GetComponent<Button> ().interactable=false;
 	}
 

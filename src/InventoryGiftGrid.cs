@@ -17,7 +17,7 @@ public class InventoryGiftGrid : MonoBehaviour
     public List<int> gridIDID = new List<int>();//背包格子的ID
     public GameObject BagFullUI;//當背包滿的時候執行的UI事件    
     private ShopItemDataBase shopitemdatabase;//宣告為物品欄資料庫
-    private ShopItemJson itemToAddAdd;//宣告資料庫的物品類別，用來存取象依個物品對應的ID
+    private ShopItemJson itemToAdd;//宣告資料庫的物品類別，用來存取象依個物品對應的ID
     private NPCGiftDataBase npcgiftdatabase;//宣告為官方物品欄資料庫
     private NPCGiftJson itemToNPCGiftAdd;//宣告資料庫的物品類別，用來存取象依個物品對應的ID
     public Text Money;
@@ -66,24 +66,24 @@ public class InventoryGiftGrid : MonoBehaviour
             //gridID包含Item,表示為商店道具
             if (gridID[i].ToString().Contains("Item"))
             {
-                itemToAddAdd = shopitemdatabase.FetchShopItemByID(gridIDID[i]);
+                itemToAdd = shopitemdatabase.FetchShopItemByID(gridIDID[i]);
                 iteminventory.BagInventory[i] = new BagDataItem();//初始化BagInventory
                 iteminventory.BagInventory[i].number = i;
-                iteminventory.BagInventory[i].id = itemToAddAdd.ID;
-                iteminventory.BagInventory[i].name = itemToAddAdd.Name;
-                iteminventory.BagInventory[i].description = itemToAddAdd.Description;
-                iteminventory.BagInventory[i].price = itemToAddAdd.Price;
-                iteminventory.BagInventory[i].slug = itemToAddAdd.Slug;
-                iteminventory.BagInventory[i].Gift = itemToAddAdd.Gift;
-                iteminventory.BagInventory[i].other = itemToAddAdd.Other;
-                iteminventory.BagInventory[i].sellprice = itemToAddAdd.Sellprice.ToString();
-                iteminventory.BagInventory[i].typePractical = itemToAddAdd.TypePractical;
-                iteminventory.BagInventory[i].typeFood = itemToAddAdd.TypeFood;
-                iteminventory.BagInventory[i].typeCommemorate = itemToAddAdd.TypeCommemorate;
-                iteminventory.BagInventory[i].typeNoble = itemToAddAdd.TypeNoble;
-                iteminventory.BagInventory[i].typeStrange = itemToAddAdd.TypeStrange;
-                iteminventory.BagInventory[i].GiftBox = itemToAddAdd.GiftBox;
-                iteminventory.BagInventory[i].Ribbon = itemToAddAdd.Ribbon;
+                iteminventory.BagInventory[i].id = itemToAdd.ID;
+                iteminventory.BagInventory[i].name = itemToAdd.Name;
+                iteminventory.BagInventory[i].description = itemToAdd.Description;
+                iteminventory.BagInventory[i].price = itemToAdd.Price;
+                iteminventory.BagInventory[i].slug = itemToAdd.Slug;
+                iteminventory.BagInventory[i].Gift = itemToAdd.Gift;
+                iteminventory.BagInventory[i].other = itemToAdd.Other;
+                iteminventory.BagInventory[i].sellprice = itemToAdd.Sellprice.ToString();
+                iteminventory.BagInventory[i].typePractical = itemToAdd.TypePractical;
+                iteminventory.BagInventory[i].typeFood = itemToAdd.TypeFood;
+                iteminventory.BagInventory[i].typeCommemorate = itemToAdd.TypeCommemorate;
+                iteminventory.BagInventory[i].typeNoble = itemToAdd.TypeNoble;
+                iteminventory.BagInventory[i].typeStrange = itemToAdd.TypeStrange;
+                iteminventory.BagInventory[i].GiftBox = itemToAdd.GiftBox;
+                iteminventory.BagInventory[i].Ribbon = itemToAdd.Ribbon;
             }
             //如果沒包含就把資料讀到NPCGift json
             else

@@ -16,7 +16,7 @@ public class InventoryItemGrid : MonoBehaviour
     public GameObject Canvas;//要抓那邊的資料庫所以把它掛進來
     private JsonWriter jsonwriter = new JsonWriter();//使用jsonwriter寫json出來(需宣告在程式才能活寫入)
     public GameObject BagFullUI;//當背包滿的時候執行的UI事件
-    private NPCGiftJson itemToAddAdd;//宣告為官方物品欄資料庫定義是那些物品
+    private NPCGiftJson itemToAdd;//宣告為官方物品欄資料庫定義是那些物品
     private NPCGiftDataBase npcgiftdatabase;//宣告為官方物品欄資料庫
 
     // Use this for initialization
@@ -138,24 +138,24 @@ public class InventoryItemGrid : MonoBehaviour
         for (int i = 0; i < Itemgridid.Count; i++)//運行陣列中(依照gridID)
         {
 
-                itemToAddAdd = npcgiftdatabase.FetchNPCTPGiftByID(ItemgrididID[i]);
+                itemToAdd = npcgiftdatabase.FetchNPCTPGiftByID(ItemgrididID[i]);
                 iteminventory.BagInventory[i] = new BagDataItem();//初始化BagInventory
                 iteminventory.BagInventory[i].number = i;
-                iteminventory.BagInventory[i].id = itemToAddAdd.ID;
-                iteminventory.BagInventory[i].name = itemToAddAdd.Name;
-                iteminventory.BagInventory[i].description = itemToAddAdd.Description;
-                iteminventory.BagInventory[i].price = itemToAddAdd.Price;
-                iteminventory.BagInventory[i].slug = itemToAddAdd.Slug;
-                iteminventory.BagInventory[i].Gift = itemToAddAdd.Gift;
-                iteminventory.BagInventory[i].other = itemToAddAdd.Other;
-                iteminventory.BagInventory[i].sellprice = itemToAddAdd.Sellprice.ToString();
-                iteminventory.BagInventory[i].typePractical = itemToAddAdd.TypePractical;
-                iteminventory.BagInventory[i].typeFood = itemToAddAdd.TypeFood;
-                iteminventory.BagInventory[i].typeCommemorate = itemToAddAdd.TypeCommemorate;
-                iteminventory.BagInventory[i].typeNoble = itemToAddAdd.TypeNoble;
-                iteminventory.BagInventory[i].typeStrange = itemToAddAdd.TypeStrange;
-                iteminventory.BagInventory[i].GiftBox = itemToAddAdd.GiftBox;
-                iteminventory.BagInventory[i].Ribbon = itemToAddAdd.Ribbon;
+                iteminventory.BagInventory[i].id = itemToAdd.ID;
+                iteminventory.BagInventory[i].name = itemToAdd.Name;
+                iteminventory.BagInventory[i].description = itemToAdd.Description;
+                iteminventory.BagInventory[i].price = itemToAdd.Price;
+                iteminventory.BagInventory[i].slug = itemToAdd.Slug;
+                iteminventory.BagInventory[i].Gift = itemToAdd.Gift;
+                iteminventory.BagInventory[i].other = itemToAdd.Other;
+                iteminventory.BagInventory[i].sellprice = itemToAdd.Sellprice.ToString();
+                iteminventory.BagInventory[i].typePractical = itemToAdd.TypePractical;
+                iteminventory.BagInventory[i].typeFood = itemToAdd.TypeFood;
+                iteminventory.BagInventory[i].typeCommemorate = itemToAdd.TypeCommemorate;
+                iteminventory.BagInventory[i].typeNoble = itemToAdd.TypeNoble;
+                iteminventory.BagInventory[i].typeStrange = itemToAdd.TypeStrange;
+                iteminventory.BagInventory[i].GiftBox = itemToAdd.GiftBox;
+                iteminventory.BagInventory[i].Ribbon = itemToAdd.Ribbon;
         }
         print("道具類已寫入");
         jsonwriter.Reset();

@@ -8,7 +8,7 @@ public class InventoryOtherGrid : MonoBehaviour
 {
     public GameObject Canvas;//要抓那邊的資料庫所以把它掛進來
     private ItemInventory iteminventory;//用這個存入背包Json中
-    private NPCGiftJson itemToAddAdd;//宣告為官方物品欄資料庫定義是那些物品
+    private NPCGiftJson itemToAdd;//宣告為官方物品欄資料庫定義是那些物品
     private NPCGiftDataBase npcgiftdatabase;//宣告為官方物品欄資料庫
     public List<GameObject> OtherGrid = new List<GameObject>();//背包格子的陣列
     public List<string> OthergridID = new List<string>();//背包格子的陣列
@@ -39,14 +39,14 @@ public class InventoryOtherGrid : MonoBehaviour
         iteminventory.OtherBagInventory = new OtherBagItem[OthergridID.Count];//把json中改變陣列大小成為gridID的大小
         for (int i = 0; i < OthergridID.Count; i++)//運行陣列中(依照gridID)
         {
-            itemToAddAdd = npcgiftdatabase.FetchNPCTPGiftByID(OthergrididID[i]);
+            itemToAdd = npcgiftdatabase.FetchNPCTPGiftByID(OthergrididID[i]);
             iteminventory.OtherBagInventory[i] = new OtherBagItem();
             iteminventory.OtherBagInventory[i].number = i;
-            iteminventory.OtherBagInventory[i].id = itemToAddAdd.ID;
-            iteminventory.OtherBagInventory[i].name = itemToAddAdd.Name;
-            iteminventory.OtherBagInventory[i].description = itemToAddAdd.Description;
-            iteminventory.OtherBagInventory[i].slug = itemToAddAdd.Slug;
-            iteminventory.OtherBagInventory[i].sellprice = itemToAddAdd.Sellprice.ToString();
+            iteminventory.OtherBagInventory[i].id = itemToAdd.ID;
+            iteminventory.OtherBagInventory[i].name = itemToAdd.Name;
+            iteminventory.OtherBagInventory[i].description = itemToAdd.Description;
+            iteminventory.OtherBagInventory[i].slug = itemToAdd.Slug;
+            iteminventory.OtherBagInventory[i].sellprice = itemToAdd.Sellprice.ToString();
         }
         jsonwriter.Reset();
         JsonMapper.ToJson(iteminventory, jsonwriter);//把 JSON物件轉為文字

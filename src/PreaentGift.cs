@@ -133,25 +133,25 @@ public class PreaentGift : MonoBehaviour
 
         if (PickGift.Contains("Item"))
         {
-            ShopItemJson Array = shopitemdatabase.FetchShopItemByID(PickGiftIDnumber);
-            print("這禮物從商城來的:  " + Array.Slug);
-            FGift = Array.Slug;
-            TypeContain[0] = (Array.TypePractical).ToString().CompareTo(NPCjsondata["LikeGift"][0]["TypeGift"].ToString()) == 0;
-            TypeContain[1] = (Array.TypeFood).ToString().CompareTo(NPCjsondata["LikeGift"][1]["TypeGift"].ToString()) == 0;
-            TypeContain[2] = (Array.TypeCommemorate).ToString().CompareTo(NPCjsondata["LikeGift"][2]["TypeGift"].ToString()) == 0;
-            TypeContain[3] = (Array.TypeNoble).ToString().CompareTo(NPCjsondata["LikeGift"][3]["TypeGift"].ToString()) == 0;
-            TypeContain[4] = (Array.TypeStrange).ToString().CompareTo(NPCjsondata["LikeGift"][4]["TypeGift"].ToString()) == 0;
+            ShopItemJson GiftData = shopitemdatabase.FetchShopItemByID(PickGiftIDnumber);
+            print("這禮物從商城來的:  " + GiftData.Slug);
+            FGift = GiftData.Slug;
+            TypeContain[0] = (GiftData.TypePractical).ToString().CompareTo(NPCjsondata["LikeGift"][0]["TypeGift"].ToString()) == 0;
+            TypeContain[1] = (GiftData.TypeFood).ToString().CompareTo(NPCjsondata["LikeGift"][1]["TypeGift"].ToString()) == 0;
+            TypeContain[2] = (GiftData.TypeCommemorate).ToString().CompareTo(NPCjsondata["LikeGift"][2]["TypeGift"].ToString()) == 0;
+            TypeContain[3] = (GiftData.TypeNoble).ToString().CompareTo(NPCjsondata["LikeGift"][3]["TypeGift"].ToString()) == 0;
+            TypeContain[4] = (GiftData.TypeStrange).ToString().CompareTo(NPCjsondata["LikeGift"][4]["TypeGift"].ToString()) == 0;
         }
         else
         {
-            NPCGiftJson Array = npcgiftdatabase.FetchNPCGiftByID(PickGiftIDnumber);
-            print("這禮物從NPC來的" + Array.Slug);
-            FGift = Array.Slug;
-            TypeContain[0] = (Array.TypePractical).ToString().CompareTo(NPCjsondata["LikeGift"][0]["TypeGift"].ToString()) == 0;
-            TypeContain[1] = (Array.TypeFood).ToString().CompareTo(NPCjsondata["LikeGift"][1]["TypeGift"].ToString()) == 0;
-            TypeContain[2] = (Array.TypeCommemorate).ToString().CompareTo(NPCjsondata["LikeGift"][2]["TypeGift"].ToString()) == 0;
-            TypeContain[3] = (Array.TypeNoble).ToString().CompareTo(NPCjsondata["LikeGift"][3]["TypeGift"].ToString()) == 0;
-            TypeContain[4] = (Array.TypeStrange).ToString().CompareTo(NPCjsondata["LikeGift"][4]["TypeGift"].ToString()) == 0;
+            NPCGiftJson GiftData = npcgiftdatabase.FetchNPCGiftByID(PickGiftIDnumber);
+            print("這禮物從NPC來的" + GiftData.Slug);
+            FGift = GiftData.Slug;
+            TypeContain[0] = (GiftData.TypePractical).ToString().CompareTo(NPCjsondata["LikeGift"][0]["TypeGift"].ToString()) == 0;
+            TypeContain[1] = (GiftData.TypeFood).ToString().CompareTo(NPCjsondata["LikeGift"][1]["TypeGift"].ToString()) == 0;
+            TypeContain[2] = (GiftData.TypeCommemorate).ToString().CompareTo(NPCjsondata["LikeGift"][2]["TypeGift"].ToString()) == 0;
+            TypeContain[3] = (GiftData.TypeNoble).ToString().CompareTo(NPCjsondata["LikeGift"][3]["TypeGift"].ToString()) == 0;
+            TypeContain[4] = (GiftData.TypeStrange).ToString().CompareTo(NPCjsondata["LikeGift"][4]["TypeGift"].ToString()) == 0;
         }
         for (int i = 0; i < TypeTotal; i++)
         {

@@ -13,7 +13,7 @@ public class ShopInventory : MonoBehaviour {
 	public Image ShopNPC;		//現代商店的NPC圖片
 	UnityEngine.Object[] ItemSprites;	//道具圖片
 	UnityEngine.Object[] ShopBossSprites;//現代商店的老闆圖片
-	ShopItemDataBase databasetest;	//道具資料庫
+	ShopItemDataBase shopitemdatabase;	//道具資料庫
 	int ShopItemRandomNumber;	//產生隨機數
 	ArrayList ShopItemFinalNumber;	//最後的道具數字
 	public GameObject Money;	//錢
@@ -37,7 +37,7 @@ public class ShopInventory : MonoBehaviour {
 
 	void Awake()
 	{
-		databasetest=GetComponent<ShopItemDataBase>();
+		shopitemdatabase=GetComponent<ShopItemDataBase>();
 		money =GetComponent<Money>();
 		ItemSprites=Resources.LoadAll<Sprite>("ShopItem/O_Item");
 		ShopBossSprites=Resources.LoadAll<Sprite>("NPC/ShopBoss");
@@ -115,12 +115,12 @@ public class ShopInventory : MonoBehaviour {
 				ShopItemCount[j] = MapShopItemList(j);		//分配物品數列
 				ListShopItem.Add(ShopItemCount[j]);		//把道具數字增加
 				ListShopItemIsExist.Add(true);		//物品已存在
-				ShopItemJson ShopItemJson_1 = databasetest.FetchShopItemByID(ShopItemCount[j]);		//找到該道具Item
+				ShopItemJson shopitem = shopitemdatabase.FetchShopItemByID(ShopItemCount[j]);		//找到該道具Item
 				//道具欄位
 				itemitem[j].SetActive(true);
 				price[j].SetActive(true);
-				itemitem[j].GetComponent<Image>().sprite=(Sprite)ItemSprites[ShopItemJson_1.ID];
-				price[j].GetComponent<Text>().text = ShopItemJson_1.Price.ToString();
+				itemitem[j].GetComponent<Image>().sprite=(Sprite)ItemSprites[shopitem.ID];
+				price[j].GetComponent<Text>().text = shopitem.Price.ToString();
 				j++;
 			}
 		}
@@ -131,10 +131,10 @@ public class ShopInventory : MonoBehaviour {
 	{
 		for (int j = 0; j < ShopItemTotal; j++)
 		{
-			ShopItemJson ShopItemJson_1 = databasetest.FetchShopItemByID(ListShopItem[j]);
-			itemitem[j].GetComponent<Image>().sprite = (Sprite)ItemSprites[ShopItemJson_1.ID];
-			price[j].GetComponent<Text>().text = ShopItemJson_1.Price.ToString();
-			itemitem[j].GetComponent<ShopItemDes>().ThisItemId=ShopItemJson_1.ID;
+			ShopItemJson shopitem = shopitemdatabase.FetchShopItemByID(ListShopItem[j]);
+			itemitem[j].GetComponent<Image>().sprite = (Sprite)ItemSprites[shopitem.ID];
+			price[j].GetComponent<Text>().text = shopitem.Price.ToString();
+			itemitem[j].GetComponent<ShopItemDes>().ThisItemId=shopitem.ID;
 			itemitem[j].SetActive(true);
 			price[j].SetActive(true);
 			if (ListShopItemIsExist[j] == false)

@@ -6,10 +6,10 @@ using UnityEngine.UI;
 /// </summary>
 public class ShopItemDes : MonoBehaviour {
 	public int NowShopItemNumber;//現在的禮物編號
-	ShopItemDataBase databasetest;
+	ShopItemDataBase shopitemdatabase;
 	InventoryGiftGrid BuyShopItemG;
 	PackGrid PackGrid;
-	ShopItemJson itemToAddAdd;
+	ShopItemJson itemToAdd;
 	ShopInventory shopinventory;
 	string ThisItemSprite;	//這是什麼圖片
 	public int ThisItemId;	//這是什麼道具
@@ -28,7 +28,7 @@ public class ShopItemDes : MonoBehaviour {
 		animator=GetComponent<Animator>();
 		BuyShopItemG = InventoryItemGridO.GetComponent<InventoryGiftGrid>();
 		PackGrid = InventoryItemGridO.GetComponent<PackGrid>();
-		databasetest = Canvas.GetComponent<ShopItemDataBase>();
+		shopitemdatabase = Canvas.GetComponent<ShopItemDataBase>();
 		shopinventory = Canvas.GetComponent<ShopInventory>();
 	}
 
@@ -55,8 +55,8 @@ public class ShopItemDes : MonoBehaviour {
 	/// </summary>
 	public void TakeShopItemID()
 	{
-		itemToAddAdd = databasetest.FetchShopItemByID(shopinventory.ListShopItem[NowShopItemNumber]);
-		ThisItemId = itemToAddAdd.ID;
+		itemToAdd = shopitemdatabase.FetchShopItemByID(shopinventory.ListShopItem[NowShopItemNumber]);
+		ThisItemId = itemToAdd.ID;
 		animator.SetBool("Fluttering",false);
 		ShopUIOpen = false;
 		Itemname.text=null;
@@ -67,9 +67,9 @@ public class ShopItemDes : MonoBehaviour {
 	{
 		ShopUIOpen = true;
 		NowBagNumber = ShopNumber;
-		itemToAddAdd = databasetest.FetchShopItemByID(ThisItemId);
-		Itemname.text = itemToAddAdd.Name.ToString();
-		itemdes.gameObject.GetComponent<Text>().text = itemToAddAdd.Description.ToString();
+		itemToAdd = shopitemdatabase.FetchShopItemByID(ThisItemId);
+		Itemname.text = itemToAdd.Name.ToString();
+		itemdes.gameObject.GetComponent<Text>().text = itemToAdd.Description.ToString();
 		animator.SetBool("Fluttering", true);
 	}
 
@@ -87,7 +87,7 @@ public class ShopItemDes : MonoBehaviour {
 				//取得現在金額
 				int NowMoney = Canvas.GetComponent<Money>().NowMiney_int;
 				//扣除道具價錢
-				NowMoney -= itemToAddAdd.Price;
+				NowMoney -= itemToAdd.Price;
 				//判斷錢是否不足
 				if (NowMoney < 0)
 				{
@@ -96,9 +96,9 @@ public class ShopItemDes : MonoBehaviour {
 				else
 				{
 					ShopUIOpen = false;
-					print("購買的道具：" + itemToAddAdd.Name);
+					print("購買的道具：" + itemToAdd.Name);
 					NowItem = Resources.
-							Load<GameObject>("Prefab/BagGift/" + itemToAddAdd.Slug);
+							Load<GameObject>("Prefab/BagGift/" + itemToAdd.Slug);
 					//讓商店背包道具數列更動+為Shop專用
 					Canvas.GetComponent<Money>().ChangeMoney = NowMoney;
 					Canvas.GetComponent<Money>().ChangeMoneyToUI();

@@ -35,9 +35,9 @@ public class ToWorkSubmit : MonoBehaviour
         CanvasAudioSource.PlayOneShot(Canvas.GetComponent<ToWorkTopic>().SubmitBtn);
         for (int i = 0; i < Block.Length; i++)
         {
-            bool bol = Physics2D.Raycast(Block[i].transform.position, Block[i].transform.position, float.PositiveInfinity, 1 << LayerMask.NameToLayer("PackPaper")); //射線看看有沒有包好
+            bool IsPacked = Physics2D.Raycast(Block[i].transform.position, Block[i].transform.position, float.PositiveInfinity, 1 << LayerMask.NameToLayer("PackPaper")); //射線看看有沒有包好
 
-            if (bol == false)
+            if (IsPacked == false)
             {
                 SubmitText.GetComponent<Text>().text = "尚未包裝好";
                 SubmitText.GetComponent<Animator>().Play("Text");
