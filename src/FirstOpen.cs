@@ -29,11 +29,6 @@ public class FirstOpen : MonoBehaviour
     void BagJsonIsHave()
     {
         //如果json不存在就會建立initial的Json檔案
-        string FilePath = Application.persistentDataPath + @"/bag.txt";
-        string FilePathItem = Application.persistentDataPath + @"/bagitem.txt";
-        string FilePathOther = Application.persistentDataPath + @"/bagother.txt";
-        string FilePathPickItem = Application.persistentDataPath + @"/pickgrid.txt";
-        string FilePathMoney = Application.persistentDataPath + @"/Money.txt";
         string FilePathOtherDate = Application.persistentDataPath + @"/Other.txt";
         //刪除資料只刪掉Other.txt，所以沒有Other.txt就從頭開始
         if (File.Exists(FilePathOtherDate) == false)

@@ -29,7 +29,6 @@ public class PackGrid : MonoBehaviour
 		jsonwriter.IndentValue = 4;
 		inventoryGiftGrid = GetComponent<InventoryGiftGrid> ();
 		money =Canvas.GetComponent<Money>();
-		RectTransform r = PickUIBagGift.gameObject.GetComponent<RectTransform> ();
 		NowGiftNumber = -1;
 	}
 

@@ -247,9 +247,9 @@ public class Register : MonoBehaviour {
                     GiftWord.transform.GetChild(0).GetComponent<Image>().sprite = (Sprite)NPCGiftSprites[a];
                 }
                 GiftWord.transform.SetParent(TalkConBox);
-                npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity) as GameObject;
+                npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity);
                 npchead.transform.SetParent(NPCHeadIns);
-                meHead = (GameObject)Instantiate(MeHead);
+                meHead = Instantiate(MeHead);
                 meHead.transform.SetParent(MyHeadIns);
                 Image NPCAlpha = npchead.GetComponent<Image>();
                 Color NPCAlphaColor = NPCAlpha.color;
@@ -268,9 +268,9 @@ public class Register : MonoBehaviour {
             }
             else
             {
-                npchead = Instantiate(NPCHead, new Vector3(0, 0, -30), Quaternion.identity) as GameObject;
+                npchead = Instantiate(NPCHead, new Vector3(0, 0, -30), Quaternion.identity);
                 npchead.transform.SetParent(NPCHeadIns);
-                meHead = (GameObject)Instantiate(MeHead);
+                meHead = Instantiate(MeHead);
                 meHead.transform.SetParent(MyHeadIns);
                 Image NPCAlpha = npchead.GetComponent<Image>();
                 Image YouAlpha = meHead.GetComponent<Image>();
@@ -290,9 +290,9 @@ public class Register : MonoBehaviour {
         }
         else
         {
-            npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity) as GameObject;
+            npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity);
             npchead.transform.SetParent(NPCHeadIns);
-            meHead = (GameObject)Instantiate(MeHead);
+            meHead = Instantiate(MeHead);
             meHead.transform.SetParent(MyHeadIns);
             Image NPCAlpha = npchead.GetComponent<Image>();
             Image YouAlpha = meHead.GetComponent<Image>();
@@ -349,7 +349,7 @@ public class Register : MonoBehaviour {
     }
     private void InsErrorText(string content)
     {
-        GameObject SendGiftError = (GameObject)Instantiate(SendGiftErrorBox, new Vector3(0, 50, -30), Quaternion.identity);
+        GameObject SendGiftError = Instantiate(SendGiftErrorBox, new Vector3(0, 50, -30), Quaternion.identity);
         SendGiftError.transform.SetParent(TalkConBox);
         SendGiftError.transform.GetChild(0).GetComponent<Text>().text = content;
     }
@@ -360,9 +360,9 @@ public class Register : MonoBehaviour {
     {
         if (IsLeaveDialog == false) // 假如離開的話 繼續執行不會產生其他語句
         {
-            npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity) as GameObject;
+            npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity);
             npchead.transform.SetParent(NPCHeadIns);
-            meHead = (GameObject)Instantiate(MeHead);
+            meHead = Instantiate(MeHead);
             meHead.transform.SetParent(MyHeadIns);
             Image NPCAlpha = npchead.GetComponent<Image>();
             Image YouAlpha = meHead.GetComponent<Image>();
@@ -388,14 +388,14 @@ public class Register : MonoBehaviour {
             // 這裡先查看他要播放的Json 有沒有"沒有"讀過
             if (RegisterJson[DiaProgress][TalkNumber]["Words"].ToString().Trim().Equals("null"))
             {
-                TalkInsTalk = (GameObject)Instantiate(HaveReadText, new Vector3(0, 0, -30), Quaternion.identity);
+                TalkInsTalk = Instantiate(HaveReadText, new Vector3(0, 0, -30), Quaternion.identity);
                 TalkInsTalk.transform.SetParent(TalkConBox);
                 TalkInsTalk.transform.GetChild(0).GetComponent<Text>().text = RegisterJson["NPCName"].ToString() + " 已讀";
                 TalkBtn.SetActive(true);
             }
             else
             {
-                TalkInsTalk = (GameObject)Instantiate(nowtalkbox, new Vector3(0, 0, -30), Quaternion.identity); // 這裡在叫出此次產生的語句
+                TalkInsTalk = Instantiate(nowtalkbox, new Vector3(0, 0, -30), Quaternion.identity); // 這裡在叫出此次產生的語句
                 TalkInsTalk.transform.SetParent(TalkConBox);
                 TalkInsTalk.transform.GetChild(0).GetComponent<Text>().text = RegisterJson[DiaProgress][TalkNumber]["Words"].ToString();
                 TalkBtn.SetActive(true);
@@ -428,7 +428,7 @@ public class Register : MonoBehaviour {
     private IEnumerator WaitExitLine()
     {
         yield return new WaitForSeconds(2f);
-        GameObject NoLine = (GameObject)Instantiate(HaveReadText, new Vector3(0, 0, -30), Quaternion.identity);
+        GameObject NoLine = Instantiate(HaveReadText, new Vector3(0, 0, -30), Quaternion.identity);
         NoLine.transform.SetParent(TalkConBox);
         NoLine.transform.GetChild(0).GetComponent<Text>().text = RegisterJson["NPCName"].ToString() + " 已離線";
         change();
@@ -454,9 +454,9 @@ public class Register : MonoBehaviour {
         int i;
         for(i = 0; i < DiaNumber; i ++)
         {
-            npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity) as GameObject;
+            npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity);
             npchead.transform.SetParent(NPCHeadIns);
-            meHead = (GameObject)Instantiate(MeHead);
+            meHead = Instantiate(MeHead);
             meHead.transform.SetParent(MyHeadIns);
             Image NPCAlpha = npchead.GetComponent<Image>();
             Image YouAlpha = meHead.GetComponent<Image>();
@@ -496,9 +496,9 @@ public class Register : MonoBehaviour {
                     GiftWord.transform.GetChild(0).GetComponent<Image>().sprite = (Sprite)NPCGiftSprites[a];
                 }
                 GiftWord.transform.SetParent(TalkConBox);
-                npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity) as GameObject;
+                npchead = Instantiate(NPCHead, new Vector3(0, 50, -30), Quaternion.identity);
                 npchead.transform.SetParent(NPCHeadIns);
-                meHead = (GameObject)Instantiate(MeHead);
+                meHead = Instantiate(MeHead);
                 meHead.transform.SetParent(MyHeadIns);
                 Image NPCAlpha2 = npchead.GetComponent<Image>();
                 Color NPCAlphaColor2 = NPCAlpha2.color;
@@ -508,14 +508,14 @@ public class Register : MonoBehaviour {
             // 這裡先查看他要播放的Json 有沒有"沒有"讀過
             if (RegisterJson[DiaProgress][i]["Words"].ToString().Trim().Equals("null"))
             {
-                TalkInsTalk = (GameObject)Instantiate(HaveReadText, new Vector3(0, 0, -30), Quaternion.identity);
+                TalkInsTalk = Instantiate(HaveReadText, new Vector3(0, 0, -30), Quaternion.identity);
                 TalkInsTalk.transform.SetParent(TalkConBox);
                 TalkInsTalk.transform.GetChild(0).GetComponent<Text>().text = RegisterJson["NPCName"].ToString() + " 已讀";
                 TalkBtn.SetActive(true);
             }
             else
             {
-                TalkInsTalk = (GameObject)Instantiate(nowtalkbox, new Vector3(0, 0, -30), Quaternion.identity); // 這裡在叫出此次產生的語句
+                TalkInsTalk = Instantiate(nowtalkbox, new Vector3(0, 0, -30), Quaternion.identity); // 這裡在叫出此次產生的語句
                 TalkInsTalk.transform.SetParent(TalkConBox);
                 TalkInsTalk.transform.GetChild(0).GetComponent<Text>().text = RegisterJson[DiaProgress][i]["Words"].ToString();
                 TalkBtn.SetActive(true);

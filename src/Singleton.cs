@@ -54,7 +54,7 @@ public class Singleton : MonoBehaviour {
     {
         if (isHaveSingle==false)
         {
-            Objectsingleton= Instantiate(SingletonObject, transform.position, transform.rotation)as GameObject;
+            Objectsingleton= Instantiate(SingletonObject, transform.position, transform.rotation);
             isHaveSingle = true;
             //物件不會被刪除
             DontDestroyOnLoad(Objectsingleton);
